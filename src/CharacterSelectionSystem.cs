@@ -171,79 +171,77 @@ public class CharacterSelectionSystem : MonoBehaviour
     public void Char2()
     {
         CharacterNumber = 2;
-		// Only label 1 is set here. Update overwrites it on the next frame, so the brief flash
-		// does not last.
-		activeTextChar_1.text = "active";
+		activeTextChar_2.text = "active";
         descriptionText.text = "Legend has it, that he makes a really good cheese toastie.";
 		click.Play();
     }
     public void Char3()
     {
         CharacterNumber = 3;
-		activeTextChar_1.text = "active";
+		activeTextChar_3.text = "active";
         descriptionText.text = "Looks can be deceitful. These little ships are the ultimate form of what once was the human race. Having substituted their bodies and all their limitations with tech, only one eye was preserved, for the purpose of observing digital art for all eternity. \n \n Artist: Orbit_Crafter";
 		click.Play();
     }
     public void Char4()
     {
         CharacterNumber = 4;
-		activeTextChar_1.text = "active";
+		activeTextChar_4.text = "active";
         descriptionText.text = "Dcoy never really knows where he is, but he sure knows what he is... We think.";
 		click.Play();
     }
     public void Char5()
     {
         CharacterNumber = 5;
-		activeTextChar_1.text = "active";
+		activeTextChar_5.text = "active";
         descriptionText.text = "Dplane is just an average bean. If you wanted average in physical form - This would be it.";
 		click.Play();
     }
     public void Char6()
     {
         CharacterNumber = 6;
-		activeTextChar_1.text = "active";
+		activeTextChar_6.text = "active";
         descriptionText.text = "Mama babushka sees and knows everything! \n \n Artist: Maple_Ink";
 		click.Play();
     }
     public void Char7()
     {
         CharacterNumber = 7;
-		activeTextChar_1.text = "active";
+		activeTextChar_7.text = "active";
         descriptionText.text = "Lazy and doesn’t care for much. (Still advisable to stay clear and whatever you do, do not cross the panda). \n \n Artist: Bramblefox";
 		click.Play();
     }
     public void Char8()
     {
         CharacterNumber = 8;
-		activeTextChar_1.text = "active";
+		activeTextChar_8.text = "active";
         descriptionText.text = "We're never really sure if Dfrag is just really happy or actually carrying a concerning amount of MDM.. ermm.. Vitamin Gummies.";
 		click.Play();
     }
     public void Char9()
     {
         CharacterNumber = 9;
-		activeTextChar_1.text = "active";
+		activeTextChar_9.text = "active";
         descriptionText.text = "The fairy princess leaves a trail of sparkle everywhere she goes whilst her beauty attracts anyone lucky enough to spot her. \n \n Artist: Sable / voxelmoth";
 		click.Play();
     }
     public void Char10()
     {
         CharacterNumber = 10;
-		activeTextChar_1.text = "active";
+		activeTextChar_10.text = "active";
         descriptionText.text = "Legend has it that Mr.Bubbles fell into a fish tank, filled with fish! Strange right? \n \n Artist: quillwave";
 		click.Play();
     }
     public void Char11()
     {
         CharacterNumber = 11;
-		activeTextChar_1.text = "active";
+		activeTextChar_11.text = "active";
         descriptionText.text = "Even before Ghost Bean kicked the bucket, people always said they were able to see right through him. \n \n Artist: dunelight";
 		click.Play();
     }
     public void Char12()
     {
         CharacterNumber = 12;
-		activeTextChar_1.text = "active";
+		activeTextChar_12.text = "active";
         descriptionText.text = "Will do anything for a piece of juicy ’n crisp flamingo leg. \n \n Artist: bramblefox";
 		click.Play();
     }

@@ -80,7 +80,7 @@ public class CreateSigner : MonoBehaviour
                 if (gasBalance > 0.00m)
                 {
                     Debug.Log("Signer Gas Balance: " + gasBalance);
-                    SceneManager.LoadScene("ConnetWallet");
+                    SceneManager.LoadScene("ConnectWallet");
                 }
                 else
                 {
@@ -111,7 +111,7 @@ public class CreateSigner : MonoBehaviour
         {
             case UnityWebRequest.Result.Success:
                 Debug.Log("Gas Call Made Successfully!");
-                SceneManager.LoadScene("ConnetWallet");
+                SceneManager.LoadScene("ConnectWallet");
                 break;
             case UnityWebRequest.Result.ConnectionError:
                 Debug.Log("Connection Error!");

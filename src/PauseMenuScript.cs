@@ -198,9 +198,10 @@ public class PauseMenuScript : MonoBehaviour
         Application.OpenURL("https://verse.example");
     }
 
-    //Invite Friend Button
+    //Invite Friend Button: copies the room name for the friend to enter in Join Private Room
     public void inviteUsersFunction()
     {
+        GUIUtility.systemCopyBuffer = PhotonNetwork.CurrentRoom.Name;
     }
 
     public void DisconnectPlayer()

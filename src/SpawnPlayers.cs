@@ -16,7 +16,7 @@ public class SpawnPlayers : MonoBehaviourPun // Spawns Players
     //Randomizes avatar transfrom. Spawns in based on avatar spawn locations above.
     public async void Start() //async
     {
-        // Only 0 has a case. Any other number spawns no avatar.
+        // The one avatar prefab spawns whatever the choice.
         int characterNumber = CharacterSelectionSystem.CharacterNumber;
 
         // Float Random.Range includes both ends. With min equal to max, that axis is fixed.
@@ -24,7 +24,7 @@ public class SpawnPlayers : MonoBehaviourPun // Spawns Players
 
         switch (characterNumber)
        {
-           case 0:
+           default:
                // PhotonNetwork.Instantiate loads the prefab by name from a Resources folder.
                PhotonNetwork.Instantiate(mage.name, playerLocation, Quaternion.identity, 0);
                // Runs after the spawn, so the avatar appears without waiting for the log.
