@@ -12,6 +12,8 @@ public static class Provider
     /// <summary>The chain setting, read once from Resources.</summary>
     internal static readonly ChainData Chain = Resources.Load<ChainData>("ChainData");
 
+    static readonly Web3 node = new Web3(Rpc());
+
     /// <summary>
     /// The node to talk to: none, or one ChainInfoManager lists for the configured chain, means
     /// ChainData's chainRPC; any other rpc is used as given.
@@ -28,14 +30,14 @@ public static class Provider
     /// <summary>Balance in coins (ether units).</summary>
     public static async Task<decimal> GetBalance(string address)
     {
-        var wei = await new Web3(Rpc()).Eth.GetBalance.SendRequestAsync(address).ConfigureAwait(false);
+        var wei = await node.Eth.GetBalance.SendRequestAsync(address).ConfigureAwait(false);
         return Web3.Convert.FromWei(wei.Value);
     }
 
     /// <summary>Polls until the transaction is mined: "Success" if it succeeded, else "Failed".</summary>
     public static async Task<string> GetTransactionStatus(string hash)
     {
-        var receipt = await new Web3(Rpc()).TransactionReceiptPolling.PollForReceiptAsync(hash).ConfigureAwait(false);
+        var receipt = await node.TransactionReceiptPolling.PollForReceiptAsync(hash).ConfigureAwait(false);
         return receipt.Status.Value == 1 ? "Success" : "Failed";
     }
 }

@@ -23,7 +23,6 @@ public static class Signer
         // Light scrypt parameters so saving and loading take milliseconds.
         var json = new KeyStoreScryptService().EncryptAndGenerateKeyStoreAsJson(
             password, key.GetPrivateKeyAsBytes(), key.GetPublicAddress(), new ScryptParams { Dklen = 32, N = 1024, R = 8, P = 1 });
-        Directory.CreateDirectory(Application.persistentDataPath);
         File.WriteAllText(KeyFile(id), json);
         WindowsKeystore.SetStringInKeystore(id, password);
         return true;

@@ -21,7 +21,6 @@ public static class WindowsKeystore
     {
         var entries = Read();
         entries[key] = value;
-        Directory.CreateDirectory(Application.persistentDataPath);
         File.WriteAllText(FilePath, JsonSerializer.Serialize(entries));
     }
 }
