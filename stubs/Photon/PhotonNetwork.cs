@@ -90,8 +90,8 @@ namespace Photon.Pun
 
         static void Leave(Room room)
         {
+            // Other players stay in the room on the server; their avatars go with the scene.
             room.Players.Remove(LocalPlayer.ActorNumber);
-            foreach (var (player, _) in others.Values) room.Players.Remove(player.ActorNumber);
             others.Clear();
             if (room.PlayerCount == 0) rooms.Remove(room.Name);
         }

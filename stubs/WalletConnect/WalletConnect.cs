@@ -9,9 +9,8 @@ using UnityEngine;
 public class WalletConnect
 {
     const int PixelsPerModule = 8;
-    static readonly object gate = new object();
-    static TaskCompletionSource<string> waiting; // a pending AwaitAuthentication
-    static string approved;                     // an approval that came before anyone waited
+    static WalletConnect current; // the session that the phone wallet scans
+    readonly TaskCompletionSource<string> approval = new TaskCompletionSource<string>(TaskCreationOptions.RunContinuationsAsynchronously);
 
     public WalletConnect(string[] chains) { }
 
@@ -19,6 +18,7 @@ public class WalletConnect
     public async Task<string> Initialize()
     {
         await Task.Yield();
+        current = this;
         return $"wc:{Hex(32)}@2?relay-protocol=irn&symKey={Hex(32)}";
     }
 
@@ -38,29 +38,11 @@ public class WalletConnect
         return Task.FromResult(texture);
     }
 
-    /// <summary>Completes with the account of the next approval.</summary>
-    public Task<string> AwaitAuthentication()
-    {
-        lock (gate)
-        {
-            if (approved == null)
-                return (waiting ??= new TaskCompletionSource<string>(TaskCreationOptions.RunContinuationsAsynchronously)).Task;
-            var account = approved;
-            approved = null;
-            return Task.FromResult(account);
-        }
-    }
+    /// <summary>Completes with the account that approves this session.</summary>
+    public Task<string> AwaitAuthentication() => approval.Task;
 
-    /// <summary>The phone wallet approves the session for account (any thread).</summary>
-    public static void Approve(string account)
-    {
-        lock (gate)
-        {
-            if (waiting == null) { approved = account; return; }
-            waiting.SetResult(account);
-            waiting = null;
-        }
-    }
+    /// <summary>The phone wallet approves the latest session for account.</summary>
+    public static void Approve(string account) => current?.approval.TrySetResult(account);
 
     static string Hex(int bytes) => Convert.ToHexString(RandomNumberGenerator.GetBytes(bytes)).ToLowerInvariant();
 }
