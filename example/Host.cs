@@ -1,5 +1,5 @@
 // The start: the engine's host. It registers the scenes and the avatar, loads Signer, and runs the
-// console: one command a line on the input, until the input ends or the program quits.
+// console: one command a line on the input (# starts a comment), until the input ends or the program quits.
 using System;
 using System.Globalization;
 using System.IO;
@@ -29,8 +29,9 @@ public static class Host
         string line;
         while (!Engine.QuitRequested && (line = input.ReadLine()) != null)
         {
-            if (line.Trim().Length == 0 || line.StartsWith("#")) continue;
-            try { Execute(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries)); }
+            var words = line.Split('#')[0].Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) continue;
+            try { Execute(words); }
             catch (Exception e) { Console.WriteLine($"{line}: {(e as TargetInvocationException)?.InnerException?.Message ?? e.Message}"); }
         }
     }
