@@ -1,6 +1,7 @@
 // The start: the engine's host. It registers the scenes and the avatar, loads Signer, and runs the
 // console: one command a line on the input, until the input ends or the program quits.
 using System;
+using System.Collections;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -114,7 +115,7 @@ public static class Host
         }
     }
 
-    /// <summary>get OBJ TYPE.MEMBER prints a member of a component; get TYPE.MEMBER a static.</summary>
+    /// <summary>get OBJ TYPE.MEMBER prints a member of a component; get TYPE.MEMBER a static; a longer path a member's member; a collection its items.</summary>
     static void Get(string[] w)
     {
         var path = w[^1].Split('.');
@@ -132,8 +133,14 @@ public static class Host
                 .SelectMany(a => a.GetTypes()).First(t => t.Name == path[0] && !t.IsNested);
         }
         const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-        var member = type.GetMember(path[1], all).First();
-        var value = member is FieldInfo f ? f.GetValue(target) : ((PropertyInfo)member).GetValue(target);
+        object value = target;
+        foreach (var name in path.Skip(1))
+        {
+            var member = type.GetMember(name, all).First();
+            value = member is FieldInfo f ? f.GetValue(value) : ((PropertyInfo)member).GetValue(value);
+            type = value?.GetType();
+        }
+        if (value is IEnumerable items && !(value is string)) value = string.Join(", ", items.Cast<object>());
         Console.WriteLine($"{w[^1]} = {value ?? "null"}");
     }
 }
