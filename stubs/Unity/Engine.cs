@@ -135,7 +135,7 @@ namespace UnityEngine
             }
             foreach (var b in Live()) if (b.started) Send(b, "Update");
             foreach (var co in coroutines.ToList())
-                if (!co.owner.destroyed && Ready(co.routine.Current) && !Step(co)) coroutines.Remove(co);
+                if (co.owner.destroyed || (Ready(co.routine.Current) && !Step(co))) coroutines.Remove(co);
             Time.time += Time.deltaTime;
             foreach (var t in invokes.ToList())
             {

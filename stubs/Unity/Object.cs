@@ -22,7 +22,6 @@ namespace UnityEngine
     {
         private string tagValue = "Untagged";
         internal bool activeSelf = true;
-        internal bool isAsset;
         public readonly Transform transform;
         internal readonly List<Component> components = new List<Component>();
 

@@ -40,7 +40,7 @@ namespace TMPro
 
     public class TextMeshPro : TMP_Text
     {
-        public new Renderer renderer = new Renderer();
+        public Renderer renderer = new Renderer();
     }
 
     public class TMP_InputField : Selectable
