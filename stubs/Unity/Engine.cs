@@ -77,9 +77,7 @@ namespace UnityEngine
         /// <summary>Loads a scene now: every object goes, the host's builder runs, every active object wakes.</summary>
         public static void LoadScene(string name)
         {
-            foreach (var go in objects) go.destroyed = true;
-            foreach (var b in behaviours) b.destroyed = true;
-            objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
+            Clear();
             SceneName = name;
             Build<object>(() => { Scenes[name](); return null; });
         }
@@ -93,16 +91,19 @@ namespace UnityEngine
         /// <summary>Clears the world, the clock and the input, as a fresh start of the program.</summary>
         public static void Reset()
         {
-            LoadEmpty();
+            Clear();
+            SceneName = null;
             while (nextFrame.TryDequeue(out _)) { }
             Time.timeScale = 1f; Time.time = 0f; frames = paced = 0; pendingScene = null; QuitRequested = false;
             Input.Reset(); PlayerPrefs.DeleteAll(); RenderSettings.fog = false; Cursor.lockState = CursorLockMode.None;
             clock.Restart();
         }
 
-        static void LoadEmpty()
+        static void Clear()
         {
-            objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); SceneName = null;
+            foreach (var go in objects) go.destroyed = true;
+            foreach (var b in behaviours) b.destroyed = true;
+            objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
         }
 
         /// <summary>Runs frames for the given seconds of game time, paced in real time.</summary>

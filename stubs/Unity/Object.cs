@@ -138,7 +138,6 @@ namespace UnityEngine
         Transform parentValue;
 
         public Transform parent { get { return parentValue; } set { SetParent(value); } }
-        public int childCount { get { return children.Count; } }
 
         /// <summary>Keeps the world position and rotation.</summary>
         public void SetParent(Transform newParent)
