@@ -41,8 +41,8 @@ public class MenuTests
             + "set joinRoom abc\nwait 0.1\nclick CreateAndJoinRooms JoinPrivateRoom\nwait 0.2\nget currentRoomName TextMeshProUGUI.text\nclick BackToMenu DisconnectPlayer\nwait 0.2\n"
             + "click CreateAndJoinRooms singlePlayer\nwait 0.2\nget currentRoomName TextMeshProUGUI.text\nclick BackToMenu DisconnectPlayer\nwait 0.2\n"
             + "key F12\nwait 0.2\nshow\n");
-        Assert.Equal(new[] { "False", "True" }, Lines(output, "Button.interactable = "));
-        var rooms = Lines(output, "TextMeshProUGUI.text = ");
+        Assert.Equal(new[] { "False", "True" }, Session.All(output, "Button.interactable"));
+        var rooms = Session.All(output, "TextMeshProUGUI.text");
         Assert.Equal(new[] { "ABC", "ABC" }, rooms.Take(2));
         Assert.Matches("^[a-z]$", rooms[2]);
         Assert.Contains("playerCount (0.00, 0.00, 0.00) \"1\"", output.Split("scene ")[1]);
@@ -128,10 +128,5 @@ public class MenuTests
         var setting = UnityEngine.Resources.Load<ChainData>("ChainData");
         Assert.Equal(calypso.chainID, setting.chainID);
         Assert.Equal("http://127.0.0.1:8545", setting.chainRPC);
-    }
-
-    static string[] Lines(string output, string prefix)
-    {
-        return output.Replace("\r", "").Split('\n').Where(l => l.StartsWith(prefix)).Select(l => l.Substring(prefix.Length)).ToArray();
     }
 }

@@ -47,11 +47,14 @@ static class Session
         }
     }
 
-    /// <summary>The value that `get` printed last for a member.</summary>
-    public static string Got(string output, string member)
+    /// <summary>The values that `get` printed for a member, in order.</summary>
+    public static string[] All(string output, string member)
     {
-        return Regex.Matches(output, "^" + Regex.Escape(member) + " = (.*)$", RegexOptions.Multiline).Last().Groups[1].Value.TrimEnd('\r');
+        return Regex.Matches(output, "^" + Regex.Escape(member) + " = (.*)$", RegexOptions.Multiline).Select(m => m.Groups[1].Value.TrimEnd('\r')).ToArray();
     }
+
+    /// <summary>The value that `get` printed last for a member.</summary>
+    public static string Got(string output, string member) { return All(output, member).Last(); }
 
     /// <summary>A game total read from the chain, as the statistics board reads it.</summary>
     public static BigInteger Total(string stat)

@@ -24,18 +24,12 @@ public class WorldTests
     static int Count(string show, string name) { return Regex.Matches(show, "(?m)^" + name + " \\(").Count; }
     static bool Shown(string show, string name) { return Count(show, name) > 0; }
 
-    /// <summary>The values that `get …MEMBER` printed, in order.</summary>
-    static string[] Got(string output, string member)
-    {
-        return Regex.Matches(output, "^" + Regex.Escape(member) + " = (.*)$", RegexOptions.Multiline).Select(m => m.Groups[1].Value.TrimEnd('\r')).ToArray();
-    }
-
     static readonly string[] Panels = { "GeneralPauseMenu", "settingsMenu", "inviteUsers", "ControlsMenu" };
 
     /// <summary>The pause menu's panels that a show lists.</summary>
     static string[] PanelsShown(string show) { return Panels.Where(panel => Shown(show, panel)).ToArray(); }
 
-    static float[] Numbers(string output, string member) { return Got(output, member).Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray(); }
+    static float[] Numbers(string output, string member) { return Session.All(output, member).Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray(); }
 
     /// <summary>The numbers of a printed vector "(x, y, z)".</summary>
     static float[] Vector(string printed) { return printed.Trim('(', ')').Split(", ").Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray(); }
@@ -50,7 +44,7 @@ public class WorldTests
         Assert.Contains("Player (0.00, 1.00, 0.00)", show); // BOB's avatar: not moved by local input
         Assert.Contains("NickNameText (0.00, 2.50, 0.00) \"BOB\"", show);
         Assert.Contains("PlayerIcon (5.00, 50.00, 9.50)", show); // BOB's avatar, built first, lost the Player tag
-        Assert.Equal(new[] { "True", "False" }, Got(output, "TextMeshPro.renderer.enabled")); // BOB's tag shows, the own is hidden
+        Assert.Equal(new[] { "True", "False" }, Session.All(output, "TextMeshPro.renderer.enabled")); // BOB's tag shows, the own is hidden
     }
 
     [Fact]
@@ -58,8 +52,8 @@ public class WorldTests
     {
         var output = World("goto 0 1 0 0\nhold LeftShift\naxis Vertical 1\nwait 0.5\nget Player Controller.speed\nrelease LeftShift\nwait 0.5\naxis Vertical 0\n"
             + "get Player Controller.speed\nget Player Transform.position\n");
-        Assert.Equal(new[] { "10", "5" }, Got(output, "Controller.speed"));
-        Assert.Equal("(0.00, 1.00, 7.50)", Got(output, "Transform.position").Single()); // 0.5 s at 10, 0.5 s at 5
+        Assert.Equal(new[] { "10", "5" }, Session.All(output, "Controller.speed"));
+        Assert.Equal("(0.00, 1.00, 7.50)", Session.All(output, "Transform.position").Single()); // 0.5 s at 10, 0.5 s at 5
     }
 
     [Fact]
@@ -67,11 +61,11 @@ public class WorldTests
     {
         var output = World("goto 0 5 0 0\nwait 1\nget Player Transform.position\nkey Space\nwait 0.2\nshow\nget Player Animator.bools\nwait 1\nget Player Transform.position\nget Player Animator.bools\n");
         var shows = Shows(output);
-        Assert.Equal(new[] { "(0.00, 1.00, 0.00)", "(0.00, 1.00, 0.00)" }, Got(output, "Transform.position")); // fell from 5, landed again
+        Assert.Equal(new[] { "(0.00, 1.00, 0.00)", "(0.00, 1.00, 0.00)" }, Session.All(output, "Transform.position")); // fell from 5, landed again
         Assert.Contains("Jump (0.00, 0.00, 0.00) playing", shows[1]);
         Assert.True(Vector(Regex.Match(shows[1], "^Player (\\(.*\\))", RegexOptions.Multiline).Groups[1].Value)[1] > 1.5f);
-        Assert.Contains("[isJumping, True]", Got(output, "Animator.bools")[0]);
-        Assert.Contains("[isJumping, False]", Got(output, "Animator.bools")[1]);
+        Assert.Contains("[isJumping, True]", Session.All(output, "Animator.bools")[0]);
+        Assert.Contains("[isJumping, False]", Session.All(output, "Animator.bools")[1]);
     }
 
     [Fact]
@@ -82,7 +76,7 @@ public class WorldTests
             + "set sens 1\nclick MouseSensChange changeSens\naxis Mouse X 10\nwait 0.02\naxis Mouse X 0\nget PlayerCamera Transform.eulerAngles\n"
             + "join BOB\nwait 0.1\nshow\nset sens 0.5\nclick MouseSensChange changeSens\n");
         // 2 frames at 0.5: pitch -4, yaw 10; 1 frame at 1: yaw 20
-        Assert.Equal(new[] { "(356.00, 10.00, 0.00)", "(356.00, 20.00, 0.00)" }, Got(output, "Transform.eulerAngles"));
+        Assert.Equal(new[] { "(356.00, 10.00, 0.00)", "(356.00, 20.00, 0.00)" }, Session.All(output, "Transform.eulerAngles"));
         var show = Shows(output)[1];
         Assert.Equal(2, Count(show, "Player"));
         Assert.Equal(1, Count(show, "PlayerCamera")); // BOB's camera is gone
@@ -92,7 +86,7 @@ public class WorldTests
     public void MouseLook_PitchIsClampedAtNinetyBothWays()
     {
         var output = World("goto 0 1 0 0\naxis Mouse Y 100\nwait 0.1\nget PlayerCamera Transform.forward\naxis Mouse Y -100\nwait 0.1\nget PlayerCamera Transform.forward\n");
-        var forward = Got(output, "Transform.forward").Select(Vector).ToArray();
+        var forward = Session.All(output, "Transform.forward").Select(Vector).ToArray();
         Assert.Equal(1f, forward[0][1], 2); // straight up, not over
         Assert.Equal(-1f, forward[1][1], 2); // straight down
     }
@@ -119,10 +113,10 @@ public class WorldTests
         KeyCount.currentKeyCount = 0;
         const string state = "get Time.timeScale\nget Theme AudioSource.mute\nget Cursor.lockState\nget PlayerCamera MouseLook.enabled\nshow\n";
         var output = World("join BOB\nwait 0.1\n" + Pause + state + Pause + state);
-        Assert.Equal(new[] { "0", "1" }, Got(output, "Time.timeScale"));
-        Assert.Equal(new[] { "True", "False" }, Got(output, "AudioSource.mute"));
-        Assert.Equal(new[] { "Confined", "Locked" }, Got(output, "Cursor.lockState"));
-        Assert.Equal(new[] { "False", "True" }, Got(output, "MouseLook.enabled"));
+        Assert.Equal(new[] { "0", "1" }, Session.All(output, "Time.timeScale"));
+        Assert.Equal(new[] { "True", "False" }, Session.All(output, "AudioSource.mute"));
+        Assert.Equal(new[] { "Confined", "Locked" }, Session.All(output, "Cursor.lockState"));
+        Assert.Equal(new[] { "False", "True" }, Session.All(output, "MouseLook.enabled"));
         var shows = Shows(output);
         Assert.True(Shown(shows[1], "PauseCanvas") && !Shown(shows[1], "Tab"));
         Assert.Equal(new[] { "GeneralPauseMenu" }, PanelsShown(shows[1]));
@@ -151,7 +145,7 @@ public class WorldTests
             + "click PauseMenuScript returnToHub\nclick PauseMenuScript joinDiscord\nclick PauseMenuScript visitTwitter\n");
         var shows = Shows(output);
         Assert.Equal(new[] { "settingsMenu", "inviteUsers", "ControlsMenu", "GeneralPauseMenu" }, shows.Skip(1).Select(show => PanelsShown(show).Single()));
-        Assert.Equal("DRATABEX", Got(output, "GUIUtility.systemCopyBuffer").Single());
+        Assert.Equal("DRATABEX", Session.All(output, "GUIUtility.systemCopyBuffer").Single());
         Assert.Contains("open https://verse.example\nopen https://discord.gg/example-verse\nopen https://twitter.com/ExampleVerse", output.Replace("\r", ""));
     }
 
@@ -161,8 +155,8 @@ public class WorldTests
         const string back = "wait 0.1\nget Time.timeScale\nget PhotonNetwork.InRoom\nshow\n";
         var output = World(Pause + "click BackToMenu DisconnectPlayer\n" + back + Rejoin + Pause + "click PauseMenuScript DisconnectPlayer\n" + back
             + Rejoin + "click PauseMenuScript QuitGame\nshow\n");
-        Assert.Equal(new[] { "1", "1" }, Got(output, "Time.timeScale"));
-        Assert.Equal(new[] { "False", "False" }, Got(output, "PhotonNetwork.InRoom"));
+        Assert.Equal(new[] { "1", "1" }, Session.All(output, "Time.timeScale"));
+        Assert.Equal(new[] { "False", "False" }, Session.All(output, "PhotonNetwork.InRoom"));
         var shows = Shows(output);
         Assert.Equal(3, shows.Length); // the show after quit never runs
         Assert.All(shows.Skip(1), s => Assert.StartsWith("ServerMenu", s));
@@ -178,9 +172,9 @@ public class WorldTests
         Assert.Contains("ChatStatusText (0.00, 0.00, 0.00) \"ACTIVE\"", shows[1]);
         Assert.Contains("ChatStatusText (0.00, 0.00, 0.00) \"COOLDOWN\"", shows[2]);
         Assert.False(Shown(shows[2], "QuickChatBubble")); // the sender's own bubble stays hidden
-        Assert.Equal("False", Got(output, "Button.interactable").Single());
-        Assert.Equal(Color.red.ToString(), Got(output, "TextMeshProUGUI.color").Single());
-        Assert.Equal("I LOVE THIS!", Got(output, "TextMeshPro.text").Single());
+        Assert.Equal("False", Session.All(output, "Button.interactable").Single());
+        Assert.Equal(Color.red.ToString(), Session.All(output, "TextMeshProUGUI.color").Single());
+        Assert.Equal("I LOVE THIS!", Session.All(output, "TextMeshPro.text").Single());
     }
 
     [Fact]
@@ -188,10 +182,10 @@ public class WorldTests
     {
         var output = World(Wheel + "click UIButtons ChatButton3\nwait 0.02\nkey Alpha1\nwait 2.9\nget QuickChatText TextMeshPro.text\n" + ChatStatus
             + "wait 0.2\n" + ChatStatus + "get ChatStatusText TextMeshProUGUI.color\nget Button8 Button.interactable\n");
-        Assert.Equal("FOLLOW ME", Got(output, "TextMeshPro.text").Single()); // key 1 during the cooldown sent nothing
-        Assert.Equal(new[] { "COOLDOWN", "ACTIVE" }, Got(output, "TextMeshProUGUI.text"));
-        Assert.Equal(Color.green.ToString(), Got(output, "TextMeshProUGUI.color").Single());
-        Assert.Equal("True", Got(output, "Button.interactable").Single());
+        Assert.Equal("FOLLOW ME", Session.All(output, "TextMeshPro.text").Single()); // key 1 during the cooldown sent nothing
+        Assert.Equal(new[] { "COOLDOWN", "ACTIVE" }, Session.All(output, "TextMeshProUGUI.text"));
+        Assert.Equal(Color.green.ToString(), Session.All(output, "TextMeshProUGUI.color").Single());
+        Assert.Equal("True", Session.All(output, "Button.interactable").Single());
     }
 
     [Fact]
@@ -248,10 +242,10 @@ public class WorldTests
         const string state = "get {0} {0}.bloom.active\nget {0} {0}.ambience.active\nget QualitySettings.anisotropicFiltering\nget QualitySettings.antiAliasing\nget QualitySettings.shadows\nshow\n";
         var output = World("click LowGraphics1 EnableLowSettings\n" + string.Format(state, "LowGraphics1") + "click HighGraphics EnableHighSettings\n" + string.Format(state, "HighGraphics"));
         foreach (var effect in new[] { ".bloom.active", ".ambience.active" })
-            Assert.Equal(new[] { "False", "True" }, Got(output, "LowGraphics1" + effect).Concat(Got(output, "HighGraphics" + effect)));
-        Assert.Equal(new[] { "Disable", "ForceEnable" }, Got(output, "QualitySettings.anisotropicFiltering"));
-        Assert.Equal(new[] { "0", "8" }, Got(output, "QualitySettings.antiAliasing"));
-        Assert.Equal(new[] { "Disable", "All" }, Got(output, "QualitySettings.shadows"));
+            Assert.Equal(new[] { "False", "True" }, Session.All(output, "LowGraphics1" + effect).Concat(Session.All(output, "HighGraphics" + effect)));
+        Assert.Equal(new[] { "Disable", "ForceEnable" }, Session.All(output, "QualitySettings.anisotropicFiltering"));
+        Assert.Equal(new[] { "0", "8" }, Session.All(output, "QualitySettings.antiAliasing"));
+        Assert.Equal(new[] { "Disable", "All" }, Session.All(output, "QualitySettings.shadows"));
         var shows = Shows(output);
         Assert.False(Shown(shows[1], "Birds"));
         Assert.Contains("Low_active (0.00, 0.00, 0.00) \"ACTIVE\"\nHigh_active (0.00, 0.00, 0.00) \"\"", shows[1].Replace("\r", ""));
@@ -263,7 +257,7 @@ public class WorldTests
     public void J23_VolumeSliderSetsTheThemeVolume()
     {
         var output = World("set volumeSlider 0.3\nclick ChangeVolume setVolume\nget Theme AudioSource.volume\n");
-        Assert.Equal("0.3", Got(output, "AudioSource.volume").Single());
+        Assert.Equal("0.3", Session.All(output, "AudioSource.volume").Single());
     }
 
     [Fact]
@@ -280,7 +274,7 @@ public class WorldTests
     public void J25_VoiceButtonsSwitchTransmitAndSwap()
     {
         var output = World("click VoiceChat EnableVoice\nget voiceChat Recorder.TransmitEnabled\nshow\nclick VoiceChat DisableVoice\nget voiceChat Recorder.TransmitEnabled\nshow\n");
-        Assert.Equal(new[] { "True", "False" }, Got(output, "Recorder.TransmitEnabled"));
+        Assert.Equal(new[] { "True", "False" }, Session.All(output, "Recorder.TransmitEnabled"));
         var shows = Shows(output);
         Assert.True(Shown(shows[1], "disableVoiceButton") && !Shown(shows[1], "enableVoiceButton"));
         Assert.True(Shown(shows[2], "enableVoiceButton") && !Shown(shows[2], "disableVoiceButton"));
@@ -290,8 +284,8 @@ public class WorldTests
     public void J26_BelowTheWaterFogAndAmbienceAboveNeither()
     {
         var output = World("goto 150 -4.5 0\nwait 0.1\nget RenderSettings.fog\nget RenderSettings.fogMode\nshow\ngoto 0 1 0\nwait 0.1\nget RenderSettings.fog\nshow\n");
-        Assert.Equal(new[] { "True", "False" }, Got(output, "RenderSettings.fog"));
-        Assert.Equal("Exponential", Got(output, "RenderSettings.fogMode").Single());
+        Assert.Equal(new[] { "True", "False" }, Session.All(output, "RenderSettings.fog"));
+        Assert.Equal("Exponential", Session.All(output, "RenderSettings.fogMode").Single());
         var shows = Shows(output);
         Assert.Contains("Underwater (0.00, 0.00, 0.00) playing", shows[1]);
         Assert.DoesNotContain("Underwater (0.00, 0.00, 0.00) playing", shows[2]);
@@ -325,8 +319,8 @@ public class WorldTests
         const string turns = "get Rotate Transform.eulerAngles\nget RotateAlternative Transform.eulerAngles\n";
         var output = World("goto 5 1 7 90\naxis Mouse Y -20\nwait 0.04\naxis Mouse Y 0\nget PlayerCamera Transform.forward\nget BillboardScript Transform.forward\n"
             + "get PlayerCamera Transform.up\nget BillboardScript Transform.up\nget PlayerIcon Transform.up\nget PlayerIcon Transform.position\n" + turns + "wait 0.2\n" + turns);
-        var forward = Got(output, "Transform.forward").Select(Vector).ToArray();
-        var up = Got(output, "Transform.up").Select(Vector).ToArray();
+        var forward = Session.All(output, "Transform.forward").Select(Vector).ToArray();
+        var up = Session.All(output, "Transform.up").Select(Vector).ToArray();
         Assert.True(forward[0][0] > 0.9f && forward[0][1] < -0.3f); // the camera turned (yaw 90) and pitched down
         for (int i = 0; i < 3; i++)
         {
@@ -334,8 +328,8 @@ public class WorldTests
             Assert.Equal(up[0][i], up[1][i], 2);
         }
         Assert.Equal(new[] { 1f, 0f, 0f }, up[2].Select(v => System.MathF.Round(v, 2))); // the icon lies flat, its top toward the avatar's yaw
-        Assert.Equal("(5.00, 50.00, 7.00)", Got(output, "Transform.position").Single());
-        var e = Got(output, "Transform.eulerAngles").Select(Vector).ToArray();
+        Assert.Equal("(5.00, 50.00, 7.00)", Session.All(output, "Transform.position").Single());
+        var e = Session.All(output, "Transform.eulerAngles").Select(Vector).ToArray();
         Assert.Equal(10f, e[2][1] - e[0][1], 2); // 10 physics steps: 10° about y
         Assert.Equal(10f, e[3][2] - e[1][2], 2); // and about z
     }
