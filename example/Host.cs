@@ -58,7 +58,7 @@ public static class Host
                 break;
             case "load": SceneManager.LoadScene(w[1]); break;
             case "scan": WalletConnect.Approve(w[1]); break;
-            case "join": PhotonNetwork.AddRemotePlayer(w[1]); break;
+            case "join": PhotonNetwork.AddRemotePlayer(w[1], w.Length > 4 ? new Vector3(F(w[2]), F(w[3]), F(w[4])) : new Vector3(0, 1, 0)); break;
             case "leave": PhotonNetwork.RemoveRemotePlayer(w[1]); break;
             case "rpc": PhotonNetwork.RemoteRpc(w[1], w[2], w.Skip(3).ToArray()); break;
             case "show": Show(); break;

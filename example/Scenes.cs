@@ -244,7 +244,6 @@ public static class Scenes
         Part(npc, "messageBubble", active: false);
         Part<AudioSource>(npc, "speech");
 
-        Part<TextMeshPro>(Script<SetNickName>(), "nicknametext");
         Script<BillboardScript>(new Vector3(0, 5, 60));
         Script<PlayerIcon>(new Vector3(0, 50, 0));
         Script<Rotate>(new Vector3(10, 5, 60));
@@ -272,6 +271,7 @@ public static class Scenes
         controller.anim = player.AddComponent<Animator>();
         controller.NickNameText = Part<TextMeshPro>(controller, "NickNameText", player);
         controller.NickNameText.transform.localPosition = new Vector3(0, 1.5f, 0);
+        player.AddComponent<SetNickName>().nicknametext = controller.NickNameText;
         var weapons = player.AddComponent<WeaponController>();
         weapons.weapons = new[] { Obj("SwordWeapon", parent: player, active: false), Obj("AnchorWeapon", parent: player, active: false), Obj("RodWeapon", parent: player, active: false), Obj("MaskWeapon", parent: player, active: false) };
         player.AddComponent<WaterEffect>();

@@ -21,8 +21,7 @@ public class Chest : MonoBehaviour
 
     void LateUpdate()
     {
-        // Searched again every frame. With several "Player" objects this takes whichever is found
-        // first, not always the local one.
+        // Searched again every frame. Only the local player carries the tag, so this finds it.
         player = GameObject.FindGameObjectWithTag("Player");
     }
 

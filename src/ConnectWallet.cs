@@ -57,6 +57,7 @@ public class ConnectWallet : MonoBehaviour
                 return;
             }
 
+            usingWalletConnect = true;
             checkObject.SetActive(false);
             mintObject.SetActive(true);
             // Not awaited; MintMap catches and logs its own failures, leaving the player on the

@@ -23,6 +23,8 @@ public class Controller : MonoBehaviourPun
     void Awake()
     {
        jumpSound = GameObject.FindGameObjectWithTag("Jump").GetComponent<AudioSource>();
+       // Remote copies drop the tag as they are built, before any trigger or tag lookup sees them.
+       if (!photonView.IsMine) gameObject.tag = "Untagged";
 
     }
 

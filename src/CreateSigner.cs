@@ -103,7 +103,7 @@ public class CreateSigner : MonoBehaviour
         // The address is appended directly to the endpoint string, so the endpoint must end where
         // an address can follow.
         string apiEndpoint = ContractManager.gasEndpoint + walletAddress;
-        UnityWebRequest webRequest = UnityWebRequest.Get(apiEndpoint);
+        using UnityWebRequest webRequest = UnityWebRequest.Get(apiEndpoint);
         yield return webRequest.SendWebRequest();
         Debug.Log("Attempting to send gas to signer..");
 

@@ -41,7 +41,8 @@ public class DetectRaycast : MonoBehaviourPun
         Maxdistance = 15;
         // -1 sets every bit, so the ray hits all layers whatever the inspector holds.
         layer = -1;
-        NFT_Box.SetActive(false);
+        // Only the owner's copy hides the box; an avatar built later can't find it once hidden.
+        if (photonView.IsMine) NFT_Box.SetActive(false);
 
     }
 
@@ -50,7 +51,7 @@ public class DetectRaycast : MonoBehaviourPun
 
         RaycastHit hit; //"Out" means our function gives us something BACK after it's resolved
 
-        // On a miss, NFTDetected and the prompt box keep their last state.
+        // On a miss, NFTDetected clears and the prompt box keeps its last state.
         if (Physics.Raycast(new Ray(transform.position, transform.forward), out hit, Maxdistance, layer))
         {
 
@@ -76,6 +77,8 @@ public class DetectRaycast : MonoBehaviourPun
             }
 
 
+        } else{
+            NFTDetected = false;
         }
 
         if (NFTDetected == true && !CollisionSound.isPlaying && !hasPlayed)

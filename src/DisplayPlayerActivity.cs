@@ -25,8 +25,8 @@ public class DisplayPlayerActivity : MonoBehaviourPunCallbacks
         removeNotification = false;
         activityBanner.SetActive(true);
         activityText.text = " A GUEST HAS ENTERED THE WORLD ";
-        // Each event starts its own timer. A join at 0s and a leave at 1s both hide the banner at
-        // 2s, cutting the leave notice short.
+        // A new event cancels the earlier timer, so each notice shows for its full time.
+        CancelInvoke("HideObjects");
         Invoke("HideObjects",2f); //will run method after two seconds
     }
     public override void OnPlayerLeftRoom(Player otherPlayer)
@@ -34,6 +34,7 @@ public class DisplayPlayerActivity : MonoBehaviourPunCallbacks
         removeNotification = false; //Reset notification
         activityBanner.SetActive(true);
         activityText.text = " A GUEST HAS LEFT THE WORLD ";
+        CancelInvoke("HideObjects");
         Invoke("HideObjects",4f); //will run method after four seconds
     }
 

@@ -24,8 +24,8 @@ public class QuickchatSystem : MonoBehaviourPun
 
     public void Awake()
     {
-        // This runs in Awake because Start deactivates the wheel, and tag lookup does not find
-        // inactive objects.
+        // This runs in Awake because the owner's Start deactivates the wheel, and tag lookup does
+        // not find inactive objects. Only the owner's copy uses the wheel.
         QuickChatWheel = GameObject.FindGameObjectWithTag("QuickChat");
     }
 
@@ -40,7 +40,7 @@ public class QuickchatSystem : MonoBehaviourPun
         QuickChatBubble.SetActive(false);
         ActivateChatBubble = false;
         ChatCooldownActive = false;
-        QuickChatWheel.SetActive(false); //the quick chat wheel needs to be out of the pause menu so it can be used properly
+        if(photonView.IsMine) QuickChatWheel.SetActive(false); //the quick chat wheel needs to be out of the pause menu so it can be used properly
     }
 
     public void Update()
@@ -57,16 +57,16 @@ public class QuickchatSystem : MonoBehaviourPun
         }
 
 
-        // Hold Q to show the wheel and release to hide it. Both are ignored while paused, so the
-        // pause menu keeps control of the cursor.
-        if(Input.GetKeyDown(KeyCode.Q) && PauseMenuScript.isPaused == 0)
+        // Hold Q to show the wheel and release to hide it, on the owner's copy. Both are ignored
+        // while paused, so the pause menu keeps control of the cursor.
+        if(Input.GetKeyDown(KeyCode.Q) && PauseMenuScript.isPaused == 0 && photonView.IsMine)
         {
             QuickChatWheel.SetActive(true);
             Cam.GetComponent<MouseLook>().enabled = false; //disable mouse look while accessing quick chat wheel
             // Confined, not Locked, so the pointer can reach the wheel buttons.
             Cursor.lockState = CursorLockMode.Confined;
         }
-        if(Input.GetKeyUp(KeyCode.Q) && PauseMenuScript.isPaused == 0)
+        if(Input.GetKeyUp(KeyCode.Q) && PauseMenuScript.isPaused == 0 && photonView.IsMine)
         {
             QuickChatWheel.SetActive(false);
             Cam.GetComponent<MouseLook>().enabled = true;
@@ -75,12 +75,12 @@ public class QuickchatSystem : MonoBehaviourPun
     }
 
     /// <summary>
-    /// Invoked 3.05 s after a phrase RPC. It ends both the bubble and the cooldown.
+    /// Invoked 3.05 s after a phrase RPC. It ends the bubble, and on the owner's copy the cooldown.
     /// </summary>
     public void DisableChatBubble()
     {
         ActivateChatBubble = false;
-        ChatCooldownActive = false;
+        if(photonView.IsMine) ChatCooldownActive = false;
     }
 
     [PunRPC]

@@ -8,9 +8,8 @@ public class SetNickName : MonoBehaviourPun
    // Start is called before the first frame update
    void Start()
    {
-        // PhotonNetwork.NickName is this client's own nickname, not the nickname of this object's
-        // owner.
-        nicknametext.text = PhotonNetwork.NickName;
+        // The nickname of this object's owner.
+        nicknametext.text = photonView.Owner.NickName;
 
     } 
 }

@@ -14,6 +14,7 @@ public class WaterEffect : MonoBehaviourPun
         // Needs an object tagged Water at Awake. If it is missing, GetComponent throws before the
         // null check in Update runs.
         planeTransform = GameObject.FindGameObjectWithTag("Water").GetComponent<Transform>();
+        waterAmbience = GameObject.FindGameObjectWithTag("Underwater").GetComponent<AudioSource>();
     }
 
     private void LateUpdate()

@@ -43,9 +43,9 @@ public class WeaponController : MonoBehaviourPun
         if (photonView.IsMine)
         {
             photonView.RPC("BroadcastWeaponSwitch", RpcTarget.Others, weaponType);
+            // Logged by the owner alone, so a pickup is logged once.
+            await TransactionManager.instance.LogStat("pickUpWeapon");
         }
-        // Runs on every call, including calls that arrive by RPC on remote copies.
-        await TransactionManager.instance.LogStat("pickUpWeapon");
     }
 
     [PunRPC]

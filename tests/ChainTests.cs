@@ -46,13 +46,14 @@ public class ChainTests
     public void J2_WalletConnectAccountGetsTheMapThenOwnsIt()
     {
         var account = "0x" + System.Guid.NewGuid().ToString("N") + "00000000";
-        var minted = Session.Run("wait 5\nget qrCode RawImage.texture\nscan " + account + "\nwait 0.02\nget signerButton Button.interactable\nshow\nwait 3\nshow\n");
+        var minted = Session.Run("wait 5\nget qrCode RawImage.texture\nscan " + account + "\nwait 0.02\nget signerButton Button.interactable\nshow\nwait 3\nshow\nget ConnectWallet.usingWalletConnect\n");
         Assert.Matches(@"RawImage.texture = Texture2D (\d+)x\1", minted);
         Assert.Contains("Transaction hash: 0x", minted);
         Assert.Equal("False", Session.Got(minted, "Button.interactable"));
         Assert.Contains("Owns Map: False", minted);
         Assert.DoesNotContain("walletConnectObject", minted.Split("scene ConnectWallet")[1]);
         Assert.Contains("scene ServerMenu", minted);
+        Assert.Equal("True", Session.Got(minted, "ConnectWallet.usingWalletConnect")); // minted through WalletConnect
 
         var owned = Session.Run("wait 5\nscan " + account + "\nwait 1\nshow\nget ConnectWallet.usingWalletConnect\n");
         Assert.Contains("Owns Map: True", owned);
@@ -111,7 +112,7 @@ public class ChainTests
         var before = Session.Total("totalKeysCollected");
         var output = Session.Run(null, _ => Session.Signed + "click CreateAndJoinRooms JoinOfficalRoom\nwait 0.3\nshow\n",
             o => Session.CollectKey(o) + "show\nget KeyCount.currentKeyCount\n"
-                + "goto -6 1 -25 180\nwait 0.1\nshow\nkey E\nwait 0.1\nshow\naxis Mouse Y -200\nwait 0.1\nshow\n");
+                + "goto -6 1 -25 180\nwait 0.1\nshow\nkey E\nwait 0.1\nshow\naxis Mouse Y 200\nwait 0.1\nshow\n");
         var views = output.Split("scene Main");
         Assert.Contains("NFT_Text (0.00, 0.00, 0.00) \" Press E To Collect \"", views[2]);
         Assert.Contains("RayCastCollisionSound (0.00, 0.00, 0.00) playing", views[2]);
@@ -122,7 +123,7 @@ public class ChainTests
         Assert.Contains("NFT_Text (0.00, 0.00, 0.00) \" Press E To View \"", views[4]);
         Assert.DoesNotContain("NoteMessage1", views[4]);
         Assert.Contains("NoteMessage1", views[5]);
-        Assert.DoesNotContain("NoteMessage1", views[6]);
+        Assert.DoesNotContain("NoteMessage1", views[6]); // looking up at the sky, a miss
     }
 
     [Fact]
@@ -152,20 +153,22 @@ public class ChainTests
     {
         var before = Session.Total("totalWeaponsPickedUp");
         var output = Session.Run(Session.Signed + "click CreateAndJoinRooms JoinOfficalRoom\nwait 0.3\n"
+            + "join BOB 30 1 0\nwait 0.1\nkey E\nwait 0.5\nshow\n" // BOB stands at the Sword; E from afar equips nothing
             + "goto 30 1 10\nwait 0.1\nshow\nget Anchor Outline.OutlineWidth\nkey E\nwait 0.5\nshow\n"
             + "goto 30 1 30\nwait 0.1\nkey E\nwait 0.5\ngoto 0 1 -10\nwait 0.1\nshow\nget Mask Outline.OutlineWidth\n"
-            + "join BOB\nwait 0.1\nrpc BOB BroadcastWeaponSwitch Rod\nwait 0.5\nshow\n");
+            + "rpc BOB BroadcastWeaponSwitch Rod\nwait 0.5\nshow\n");
         var views = output.Split("scene Main");
-        Assert.Contains("promptText (0.00, 0.00, 0.00) \" Press E To Equip \"", views[1]);
+        Assert.DoesNotContain("SwordWeapon", views[1]);
+        Assert.Contains("promptText (0.00, 0.00, 0.00) \" Press E To Equip \"", views[2]);
         Assert.Contains("Outline.OutlineWidth = 10", output);
-        Assert.Contains("AnchorWeapon", views[2]);
-        Assert.DoesNotContain("SwordWeapon", views[2]);
-        Assert.Contains("MaskWeapon", views[3]);
-        Assert.DoesNotContain("AnchorWeapon", views[3]);
-        Assert.DoesNotContain("promptText", views[3]);
+        Assert.Contains("AnchorWeapon", views[3]);
+        Assert.DoesNotContain("SwordWeapon", views[3]);
+        Assert.Contains("MaskWeapon", views[4]);
+        Assert.DoesNotContain("AnchorWeapon", views[4]);
+        Assert.DoesNotContain("promptText", views[4]);
         Assert.Equal("0", Session.Got(output, "Outline.OutlineWidth"));
-        Assert.Contains("RodWeapon (0.00, 1.00, 0.00)", views[4]);
-        Assert.Equal(before + 3, Session.Total("totalWeaponsPickedUp"));
+        Assert.Contains("RodWeapon (30.00, 1.00, 0.00)", views[5]);
+        Assert.Equal(before + 2, Session.Total("totalWeaponsPickedUp")); // BOB's pickup is logged by BOB
     }
 
     [Fact]

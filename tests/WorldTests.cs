@@ -191,10 +191,11 @@ public class WorldTests
     [Fact]
     public void QuickChat_AnotherPlayersPhraseShowsOverTheirAvatarFor305s()
     {
-        var shows = Shows(World("join BOB\nwait 0.1\nrpc BOB Chat8\nwait 3\nshow\nwait 0.1\nshow\n"));
-        Assert.Contains("QuickChatBubble (0.00, 3.50, 0.00)", shows[1]);
-        Assert.Contains("QuickChatText (0.00, 3.50, 0.00) \"I DISAGREE\"", shows[1]);
-        Assert.False(Shown(shows[2], "QuickChatBubble"));
+        var shows = Shows(World("show\njoin BOB\nwait 0.1\n" + Wheel + "rpc BOB Chat8\nwait 3\nshow\nwait 0.1\nshow\n"));
+        Assert.DoesNotContain("Exception", shows[1]); // BOB's copy, built after the own, leaves the wheel and the prompt box alone
+        Assert.Contains("QuickChatBubble (0.00, 3.50, 0.00)", shows[2]);
+        Assert.Contains("QuickChatText (0.00, 3.50, 0.00) \"I DISAGREE\"", shows[2]);
+        Assert.False(Shown(shows[3], "QuickChatBubble"));
     }
 
     /// <summary>Minutes, colon, seconds with two decimals (JOBS.md's m:ss.ff; the script does not pad the seconds).</summary>
@@ -228,8 +229,9 @@ public class WorldTests
     [Fact]
     public void J20_FallingIntoTheZoneRespawnsAndCountsOncePerEntry()
     {
-        var shows = Shows(World("goto 0 -45 0\nwait 1.5\nshow\ngoto 0 -55 0\nwait 0.1\nshow\n"));
+        var shows = Shows(Session.Run(BobFirst + "goto 0 -45 0\nwait 1.5\nshow\ngoto 0 -55 0\nwait 0.1\nshow\n"));
         Assert.Matches("(?m)^Player \\(41\\.15, [-0-9.]+, 144\\.90\\)", shows[1]);
+        Assert.Contains("PlayerIcon (41.15, 50.00, 144.90)", shows[1]); // the own avatar, not BOB's, though his was built first
         Assert.Contains("finalWhoopsieCount (0.00, 0.00, 0.00) \"1 WHOOPSIES\"", shows[1]); // once, though it fell for a while after
         Assert.Contains("respawnCountText (0.00, 0.00, 0.00) \"1\"", shows[1]);
         Assert.Contains("finalWhoopsieCount (0.00, 0.00, 0.00) \"2 WHOOPSIES\"", shows[2]);
@@ -317,7 +319,7 @@ public class WorldTests
     public void J29_BillboardFacesAsTheCameraIconFollowsRotatorsTurn()
     {
         const string turns = "get Rotate Transform.eulerAngles\nget RotateAlternative Transform.eulerAngles\n";
-        var output = World("goto 5 1 7 90\naxis Mouse Y -20\nwait 0.04\naxis Mouse Y 0\nget PlayerCamera Transform.forward\nget BillboardScript Transform.forward\n"
+        var output = Session.Run(BobFirst + "goto 5 1 7 90\naxis Mouse Y -20\nwait 0.04\naxis Mouse Y 0\nget PlayerCamera Transform.forward\nget BillboardScript Transform.forward\n"
             + "get PlayerCamera Transform.up\nget BillboardScript Transform.up\nget PlayerIcon Transform.up\nget PlayerIcon Transform.position\n" + turns + "wait 0.2\n" + turns);
         var forward = Session.All(output, "Transform.forward").Select(Vector).ToArray();
         var up = Session.All(output, "Transform.up").Select(Vector).ToArray();

@@ -116,12 +116,12 @@ namespace Photon.Pun
             });
         }
 
-        /// <summary>Another player joins the current room: their avatar appears and the room hears of it.</summary>
-        public static void AddRemotePlayer(string nickName)
+        /// <summary>Another player joins the current room: their avatar appears where they stand and the room hears of it.</summary>
+        public static void AddRemotePlayer(string nickName, Vector3 position)
         {
             var player = new Player { NickName = nickName, ActorNumber = ++lastActor };
             CurrentRoom.Players[player.ActorNumber] = player;
-            others[nickName] = (player, Spawn("Player", new Vector3(0, 1, 0), Quaternion.identity, player, false));
+            others[nickName] = (player, Spawn("Player", position, Quaternion.identity, player, false));
             Callback(t => t.OnPlayerEnteredRoom(player));
         }
 

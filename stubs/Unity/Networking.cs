@@ -1,16 +1,18 @@
 // Stand-in for UnityEngine.Networking: UnityWebRequest.Get as a real HTTP GET with Unity's three results.
 using System;
 using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         public enum Result { InProgress, Success, ConnectionError, ProtocolError }
 
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         readonly string url;
+        readonly CancellationTokenSource cancel = new CancellationTokenSource();
         public Result result { get; private set; }
         public string error { get; private set; }
 
@@ -25,7 +27,7 @@ namespace UnityEngine.Networking
             {
                 try
                 {
-                    using var response = await client.GetAsync(url);
+                    using var response = await client.GetAsync(url, cancel.Token);
                     result = response.IsSuccessStatusCode ? Result.Success : Result.ProtocolError;
                     if (!response.IsSuccessStatusCode) error = $"HTTP/1.1 {(int)response.StatusCode} {response.ReasonPhrase}";
                 }
@@ -38,6 +40,9 @@ namespace UnityEngine.Networking
             });
             return op;
         }
+
+        /// <summary>Aborts the request if it is still running.</summary>
+        public void Dispose() { cancel.Cancel(); }
     }
 
     public class UnityWebRequestAsyncOperation : AsyncOperation { }

@@ -117,6 +117,7 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Timer { target = this, method = methodName, due = Time.time + time, repeat = -1 }); }
+        public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(t => t.target == this && t.method == methodName); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.invokes.Add(new Engine.Timer { target = this, method = methodName, due = Time.time + time, repeat = repeatRate }); }
 
         /// <summary>Runs to its first yield now, then on later frames.</summary>
