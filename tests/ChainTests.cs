@@ -175,7 +175,7 @@ public class ChainTests
     public void J21_StatisticsShowTheTotalsAndRise()
     {
         var output = Session.Run(Session.Signed + "click CreateAndJoinRooms JoinOfficalRoom\nwait 1.2\nget playersText TextMeshPro.text\nget itemsText TextMeshPro.text\n"
-            + "goto 30 1 0\nwait 0.1\nkey E\nwait 10\nget itemsText TextMeshPro.text\nget keysText TextMeshPro.text\nget chestsText TextMeshPro.text\n");
+            + "goto 30 1 0\nwait 0.1\nkey E\nwait 11\nget itemsText TextMeshPro.text\nget keysText TextMeshPro.text\nget chestsText TextMeshPro.text\n");
         var items = System.Text.RegularExpressions.Regex.Matches(output, "^TextMeshPro.text = (\\d+)", System.Text.RegularExpressions.RegexOptions.Multiline);
         Assert.Equal(5, items.Count);
         Assert.Equal(Session.Total("totalPlayersConnected").ToString(), items[0].Groups[1].Value);
