@@ -1,13 +1,13 @@
 using System.IO;
 using Xunit;
 
-/// <summary>Jobs on the chain stand-in (stubs/chain must be up: the README's test command).</summary>
+/// <summary>Tests on the chain stand-in (stubs/chain must be up: the README's test command).</summary>
 public class ChainTests
 {
     const string Account = "0x00000000000000000000000000000000000000aa";
 
     [Fact]
-    public void J1_DeviceWalletIsMadeFundedAndReused()
+    public void DeviceWalletIsMadeFundedAndReused()
     {
         var data = Directory.CreateTempSubdirectory().FullName;
         var first = Session.Run("wait 5\nshow\n", data);
@@ -24,7 +24,7 @@ public class ChainTests
     }
 
     [Fact]
-    public void J1_FaucetFailuresTakeTheirPaths()
+    public void FaucetFailuresTakeTheirPaths()
     {
         var faucet = ContractManager.gasEndpoint;
         try
@@ -43,7 +43,7 @@ public class ChainTests
     }
 
     [Fact]
-    public void J2_WalletConnectAccountGetsTheMapThenOwnsIt()
+    public void WalletConnectAccountGetsTheMapThenOwnsIt()
     {
         var account = "0x" + System.Guid.NewGuid().ToString("N") + "00000000";
         var minted = Session.Run("wait 5\nget qrCode RawImage.texture\nscan " + account + "\nwait 0.02\nget signerButton Button.interactable\nshow\nwait 3\nshow\nget ConnectWallet.usingWalletConnect\n");
@@ -64,7 +64,7 @@ public class ChainTests
     }
 
     [Fact]
-    public void J3_BuiltInWalletMintsOnceThenOwns()
+    public void BuiltInWalletMintsOnceThenOwns()
     {
         var data = Directory.CreateTempSubdirectory().FullName;
         var first = Session.Run(Session.Signed + "show\n", data);
@@ -77,7 +77,7 @@ public class ChainTests
     }
 
     [Fact]
-    public void J8_WalletPanelShowsAddressAndBalance()
+    public void WalletPanelShowsAddressAndBalance()
     {
         var output = Session.Run(Session.Signed + "click WalletInfo OpenWallet\nwait 0.5\nshow\nclick WalletInfo ViewMap\nwait 0.1\nshow\n"
             + "click WalletInfo CloseMap\nclick WalletInfo CloseWallet\nwait 0.1\nshow\nclick WalletInfo ViewOnChain\n");
@@ -95,7 +95,7 @@ public class ChainTests
     }
 
     [Fact]
-    public void J10_AvatarSpawnsInRangeAndArrivalIsLogged()
+    public void AvatarSpawnsInRangeAndArrivalIsLogged()
     {
         var before = Session.Total("totalPlayersConnected");
         var output = Session.Run(Session.Signed + "click CreateAndJoinRooms JoinOfficalRoom\nwait 1\nshow\n");
@@ -106,7 +106,7 @@ public class ChainTests
     }
 
     [Fact]
-    public void J16_KeyIsCollectedAndNotesOpenWhileLookedAt()
+    public void KeyIsCollectedAndNotesOpenWhileLookedAt()
     {
         KeyCount.currentKeyCount = 0;
         var before = Session.Total("totalKeysCollected");
@@ -127,7 +127,7 @@ public class ChainTests
     }
 
     [Fact]
-    public void J17_ChestNeedsAKeyAndOpensWithOne()
+    public void ChestNeedsAKeyAndOpensWithOne()
     {
         KeyCount.currentKeyCount = 0;
         var before = Session.Total("totalChestsUnlocked");
@@ -149,7 +149,7 @@ public class ChainTests
     }
 
     [Fact]
-    public void J18_WeaponIsEquippedSentAndLogged()
+    public void WeaponIsEquippedSentAndLogged()
     {
         var before = Session.Total("totalWeaponsPickedUp");
         var output = Session.Run(Session.Signed + "click CreateAndJoinRooms JoinOfficalRoom\nwait 0.3\n"
@@ -172,7 +172,7 @@ public class ChainTests
     }
 
     [Fact]
-    public void J21_StatisticsShowTheTotalsAndRise()
+    public void StatisticsShowTheTotalsAndRise()
     {
         var output = Session.Run(Session.Signed + "click CreateAndJoinRooms JoinOfficalRoom\nwait 1.2\nget playersText TextMeshPro.text\nget itemsText TextMeshPro.text\n"
             + "goto 30 1 0\nwait 0.1\nkey E\nwait 11\nget itemsText TextMeshPro.text\nget keysText TextMeshPro.text\nget chestsText TextMeshPro.text\n");
@@ -185,7 +185,7 @@ public class ChainTests
     }
 
     [Fact]
-    public void J30_Erc20SampleReadsAndSends()
+    public void Erc20SampleReadsAndSends()
     {
         var output = Session.Run("wait 5\nload Examples\nwait 0.1\nclick ERC20Examples GetBalance\nclick ERC20Examples GetTokenName\nclick ERC20Examples GetTokenSymbol\n"
             + "click ERC20Examples GetTokenSupply\nclick ERC20Examples GetTokenDecimals\nwait 0.5\n"
@@ -206,7 +206,7 @@ public class ChainTests
     }
 
     [Fact]
-    public void J31_Erc1155SampleReadsUriBalanceAndMetadata()
+    public void Erc1155SampleReadsUriBalanceAndMetadata()
     {
         var output = Session.Run("wait 5\nload Examples\nwait 0.1\nclick ERC1155Examples GetTokenURI\nclick ERC1155Examples GetBalance\nclick ERC1155Examples GetTokenMetadata\nwait 1\n");
         Assert.Contains("Token URI: http://127.0.0.1:8546/{id}.json", output);

@@ -4,7 +4,7 @@ using Xunit;
 public class MenuTests
 {
     [Fact]
-    public void J4_ConnectsOnceAndShowsStatus()
+    public void ConnectsOnceAndShowsStatus()
     {
         var output = Session.Run(Session.Menu + "show\nload ConnectToMaster\nwait 0.2\nshow\n");
         var views = output.Split("scene ");
@@ -14,7 +14,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J5_NicknameIsUpperCasedAndWelcomed()
+    public void NicknameIsUpperCasedAndWelcomed()
     {
         var output = Session.Run(Session.Menu + "get setNameButton Button.interactable\nset nickNameInput ada lovelace x\nclick CreateAndJoinRooms setNickName\nwait 0.1\nget setNameButton Button.interactable\nget PhotonNetwork.NickName\nshow\n");
         Assert.Contains("Button.interactable = False", output);
@@ -24,7 +24,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J6_OfficialRoomAsGuest()
+    public void OfficialRoomAsGuest()
     {
         var output = Session.Run(Session.World + "show\nget PhotonNetwork.NickName\n");
         Assert.Contains("scene Main", output);
@@ -34,7 +34,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J6_PrivateRoomsSinglePlayerAndDefaultRoom()
+    public void PrivateRoomsSinglePlayerAndDefaultRoom()
     {
         var output = Session.Run(Session.Menu + "get createRoomButton Button.interactable\nset createRoom abc\nwait 0.1\nget createRoomButton Button.interactable\n"
             + "click CreateAndJoinRooms CreatePrivateRoom\nwait 0.2\nget currentRoomName TextMeshProUGUI.text\njoin BOB\nclick BackToMenu DisconnectPlayer\nwait 0.2\nshow\n"
@@ -50,7 +50,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J6_FailedCreateOrJoinStaysInMenu()
+    public void FailedCreateOrJoinStaysInMenu()
     {
         var output = Session.Run(Session.World + "join BOB\nclick BackToMenu DisconnectPlayer\nwait 0.2\nset createRoom dratabex\nclick CreateAndJoinRooms CreatePrivateRoom\n"
             + "set joinRoom nowhere\nclick CreateAndJoinRooms JoinPrivateRoom\nwait 0.5\nshow\n");
@@ -60,7 +60,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J7_ChosenCharacterCarriesIntoMain()
+    public void ChosenCharacterCarriesIntoMain()
     {
         var output = Session.Run(Session.Menu + "click CreateAndJoinRooms toCharSelect\nwait 0.1\nshow\nclick CharacterSelectionSystem Char5\n"
             + "get activeTextChar_5 TextMeshProUGUI.text\nwait 0.1\nshow\nclick CharacterSelectionSystem backToMenu\nwait 0.1\nshow\n"
@@ -79,7 +79,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J9_MenuLinksAndBackToHubQuits()
+    public void MenuLinksAndBackToHubQuits()
     {
         var output = Session.Run(Session.Menu + "click CreateAndJoinRooms joinDiscord\nclick CreateAndJoinRooms visitTwitter\nclick CreateAndJoinRooms backToHub\nshow\n");
         Assert.Contains("open https://discord.com/invite/example-invite", output);
@@ -89,7 +89,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J32_DropdownSampleNeedsASelection()
+    public void DropdownSampleNeedsASelection()
     {
         var output = Session.Run("load Examples\nwait 0.1\nclick DropdownSample OnButtonClick\nget text TextMeshProUGUI.text\n"
             + "set dropdownWithoutPlaceholder 1\nset dropdownWithPlaceholder 2\nclick DropdownSample OnButtonClick\nget text TextMeshProUGUI.text\n");
@@ -98,7 +98,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J33_StylesAreFreshCopiesOfTheSkin()
+    public void StylesAreFreshCopiesOfTheSkin()
     {
         var header = Styling.StandardHeaderStyle;
         Assert.Equal((16, UnityEngine.FontStyle.Bold), (header.fontSize, header.fontStyle));
@@ -117,7 +117,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J34_ChainListHoldsTheEightChainsAndTheSetting()
+    public void ChainListHoldsTheEightChainsAndTheSetting()
     {
         var chains = ChainInfoManager.ChainDictionary;
         Assert.Equal(8, chains.Count);

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The world (scene Main): J11–J15, J19, J20, J22–J29, driven through the start's console.</summary>
+/// <summary>The world (scene Main), driven through the start's console.</summary>
 public class WorldTests
 {
     /// <summary>In the official room, with BOB's avatar built before the own one (he was there first).</summary>
@@ -35,7 +35,7 @@ public class WorldTests
     static float[] Vector(string printed) { return printed.Trim('(', ')').Split(", ").Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray(); }
 
     [Fact]
-    public void J11_AxesWalkTheOwnAvatarOnlyAndTagsShowOthersNames()
+    public void AxesWalkTheOwnAvatarOnlyAndTagsShowOthersNames()
     {
         var output = Session.Run(BobFirst + "goto 5 1 7 0\naxis Vertical 1\nwait 0.5\naxis Vertical 0\nshow\n"
             + "get NickNameText TextMeshPro.renderer.enabled\nleave BOB\nwait 0.1\nget NickNameText TextMeshPro.renderer.enabled\n");
@@ -69,7 +69,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J12_MouseTurnsBodyAndPitchesCameraAtTheSliderSensitivity()
+    public void MouseTurnsBodyAndPitchesCameraAtTheSliderSensitivity()
     {
         MouseLook.MouseSensetivity = 0.5f;
         var output = World("goto 0 1 0 0\naxis Mouse X 10\naxis Mouse Y 4\nwait 0.04\naxis Mouse X 0\naxis Mouse Y 0\nget PlayerCamera Transform.eulerAngles\n"
@@ -92,7 +92,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J13_RightClickEasesTheFieldOfViewTo25()
+    public void RightClickEasesTheFieldOfViewTo25()
     {
         var fov = Numbers(World("key Mouse1\nwait 0.02\n" + Fov + "wait 0.5\n" + Fov), "Camera.fieldOfView");
         Assert.InRange(fov[0], 26f, 59f);
@@ -108,7 +108,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J14_TabPausesWithTheHudAndResumes()
+    public void TabPausesWithTheHudAndResumes()
     {
         KeyCount.currentKeyCount = 0;
         const string state = "get Time.timeScale\nget Theme AudioSource.mute\nget Cursor.lockState\nget PlayerCamera MouseLook.enabled\nshow\n";
@@ -164,7 +164,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J15_QuickChatKeySendsThePhraseAndStartsTheCooldown()
+    public void QuickChatKeySendsThePhraseAndStartsTheCooldown()
     {
         var output = World(Wheel + "show\nkey Alpha2\nwait 0.1\nshow\nget Button5 Button.interactable\nget ChatStatusText TextMeshProUGUI.color\nget QuickChatText TextMeshPro.text\n");
         var shows = Shows(output);
@@ -198,14 +198,14 @@ public class WorldTests
         Assert.False(Shown(shows[3], "QuickChatBubble"));
     }
 
-    /// <summary>Minutes, colon, seconds with two decimals (JOBS.md's m:ss.ff; the script does not pad the seconds).</summary>
+    /// <summary>Minutes, colon, seconds with two decimals (the script does not pad the seconds).</summary>
     static void AssertTime(string show, string name, string minutes, string seconds)
     {
         Assert.Matches($"(?m)^{name} \\([^)]*\\) \"{minutes}:0?{Regex.Escape(seconds)}\"", show);
     }
 
     [Fact]
-    public void J19_TimerRunsFromStartToFinishAndShowsTheResults()
+    public void TimerRunsFromStartToFinishAndShowsTheResults()
     {
         var shows = Shows(World("goto -30 1 0\nwait 1\nshow\ngoto -30 1 20\nwait 0.5\nshow\n"));
         AssertTime(shows[1], "timerText", "0", "0.98"); // live
@@ -227,7 +227,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J20_FallingIntoTheZoneRespawnsAndCountsOncePerEntry()
+    public void FallingIntoTheZoneRespawnsAndCountsOncePerEntry()
     {
         var shows = Shows(Session.Run(BobFirst + "goto 0 -45 0\nwait 1.5\nshow\ngoto 0 -55 0\nwait 0.1\nshow\n"));
         Assert.Matches("(?m)^Player \\(41\\.15, [-0-9.]+, 144\\.90\\)", shows[1]);
@@ -239,7 +239,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J22_GraphicsPresetsSwitchEffectsQualityBirdsAndLabels()
+    public void GraphicsPresetsSwitchEffectsQualityBirdsAndLabels()
     {
         const string state = "get {0} {0}.bloom.active\nget {0} {0}.ambience.active\nget QualitySettings.anisotropicFiltering\nget QualitySettings.antiAliasing\nget QualitySettings.shadows\nshow\n";
         var output = World("click LowGraphics1 EnableLowSettings\n" + string.Format(state, "LowGraphics1") + "click HighGraphics EnableHighSettings\n" + string.Format(state, "HighGraphics"));
@@ -256,14 +256,14 @@ public class WorldTests
     }
 
     [Fact]
-    public void J23_VolumeSliderSetsTheThemeVolume()
+    public void VolumeSliderSetsTheThemeVolume()
     {
         var output = World("set volumeSlider 0.3\nclick ChangeVolume setVolume\nget Theme AudioSource.volume\n");
         Assert.Equal("0.3", Session.All(output, "AudioSource.volume").Single());
     }
 
     [Fact]
-    public void J24_GuestEnteringShowsForTwoSecondsAndLeavingForFour()
+    public void GuestEnteringShowsForTwoSecondsAndLeavingForFour()
     {
         var shows = Shows(World("join BOB\nwait 0.1\nshow\nwait 2\nshow\nleave BOB\nwait 2.1\nshow\nwait 2\nshow\n"));
         Assert.Contains("activityText (0.00, 0.00, 0.00) \" A GUEST HAS ENTERED THE WORLD \"", shows[1]);
@@ -273,7 +273,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J25_VoiceButtonsSwitchTransmitAndSwap()
+    public void VoiceButtonsSwitchTransmitAndSwap()
     {
         var output = World("click VoiceChat EnableVoice\nget voiceChat Recorder.TransmitEnabled\nshow\nclick VoiceChat DisableVoice\nget voiceChat Recorder.TransmitEnabled\nshow\n");
         Assert.Equal(new[] { "True", "False" }, Session.All(output, "Recorder.TransmitEnabled"));
@@ -283,7 +283,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J26_BelowTheWaterFogAndAmbienceAboveNeither()
+    public void BelowTheWaterFogAndAmbienceAboveNeither()
     {
         var output = World("goto 150 -4.5 0\nwait 0.1\nget RenderSettings.fog\nget RenderSettings.fogMode\nshow\ngoto 0 1 0\nwait 0.1\nget RenderSettings.fog\nshow\n");
         Assert.Equal(new[] { "True", "False" }, Session.All(output, "RenderSettings.fog"));
@@ -294,7 +294,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J27_ArtworkShowsWhileInsideAndEOpensTheListing()
+    public void ArtworkShowsWhileInsideAndEOpensTheListing()
     {
         var output = World("goto 0 1 -60 0\nwait 0.1\nshow\nkey E\nwait 0.1\ngoto 0 1 0 0\nwait 0.1\nkey E\nwait 0.1\nshow\n");
         var shows = Shows(output);
@@ -307,7 +307,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J28_NpcBubbleAndSpeechWhileInside()
+    public void NpcBubbleAndSpeechWhileInside()
     {
         var shows = Shows(World("goto -60 1 0\nwait 0.1\nshow\ngoto 0 1 0\nwait 0.1\nshow\n"));
         Assert.True(Shown(shows[1], "messageBubble"));
@@ -316,7 +316,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J29_BillboardFacesAsTheCameraIconFollowsRotatorsTurn()
+    public void BillboardFacesAsTheCameraIconFollowsRotatorsTurn()
     {
         const string turns = "get Rotate Transform.eulerAngles\nget RotateAlternative Transform.eulerAngles\n";
         var output = Session.Run(BobFirst + "goto 5 1 7 90\naxis Mouse Y -20\nwait 0.04\naxis Mouse Y 0\nget PlayerCamera Transform.forward\nget BillboardScript Transform.forward\n"
