@@ -96,14 +96,12 @@ public class ConnectWallet : MonoBehaviour
 
     public async void MintMap(string address)
     {
-        var mintFunction = "mint";
         Debug.Log(address);
-        object[] obj = new object[] { address };
         try
         {
             // The mint is signed with the contract built from CreateSigner.wallet, even when the
             // account came from WalletConnect.
-            var hash = await avaxContract.SendTransaction(mintFunction, null, null, null, obj);
+            var hash = await avaxContract.SendTransaction("mint", null, null, null, address);
             Debug.Log("Transaction hash: " + hash);
 
             mintObject.SetActive(false);

@@ -73,7 +73,7 @@ public class CreateAndJoinRooms : MonoBehaviourPunCallbacks
 
         // The buttons are re-checked every frame, so they follow the input fields without change
         // listeners.
-        if(string.IsNullOrEmpty(nickNameInput.text.ToString()))
+        if(string.IsNullOrEmpty(nickNameInput.text))
         {
             setNameButton.interactable = false;
         }
@@ -83,7 +83,7 @@ public class CreateAndJoinRooms : MonoBehaviourPunCallbacks
         }
 
         //Create Button Toggle
-        if(string.IsNullOrEmpty(createRoom.text.ToString()))
+        if(string.IsNullOrEmpty(createRoom.text))
         {
             createRoomButton.interactable = false;
         }
@@ -92,7 +92,7 @@ public class CreateAndJoinRooms : MonoBehaviourPunCallbacks
             createRoomButton.interactable = true;
         }
         //Set Inverse for Join Button
-        if(string.IsNullOrEmpty(joinRoom.text.ToString()))
+        if(string.IsNullOrEmpty(joinRoom.text))
         {
             joinRoomButton.interactable = false;
         }
@@ -102,9 +102,7 @@ public class CreateAndJoinRooms : MonoBehaviourPunCallbacks
         }
 
         //Player Counter
-        int numberOfPlayers = PhotonNetwork.CountOfPlayersInRooms;
-        string playerCountDisplay = numberOfPlayers.ToString();
-        playerCount.text = playerCountDisplay;
+        playerCount.text = PhotonNetwork.CountOfPlayersInRooms.ToString();
     }
 
     //Join or Create Offical Server Room

@@ -139,15 +139,12 @@ public class PauseMenuScript : MonoBehaviour
             playerCam.GetComponent<MouseLook>().enabled = true; //reenables mouse look on return
         }
 
-        int numberOfPlayers = PhotonNetwork.CountOfPlayersInRooms;
-        string playerCountDisplay = numberOfPlayers.ToString();
-        playerCount.text = playerCountDisplay;
+        playerCount.text = PhotonNetwork.CountOfPlayersInRooms.ToString();
 
         // CurrentRoom is null outside a room, for example during the leave in DisconnectAndLoad.
         if (PhotonNetwork.CurrentRoom != null)
         {
-            string roomName = PhotonNetwork.CurrentRoom.Name;
-            currentRoomName.text = roomName;
+            currentRoomName.text = PhotonNetwork.CurrentRoom.Name;
         }
 
     }
