@@ -189,9 +189,9 @@ public class ChainTests
     {
         var output = Session.Run("wait 5\nload Examples\nwait 0.1\nclick ERC20Examples GetBalance\nclick ERC20Examples GetTokenName\nclick ERC20Examples GetTokenSymbol\n"
             + "click ERC20Examples GetTokenSupply\nclick ERC20Examples GetTokenDecimals\nwait 0.5\n"
-            + $"click ERC20Examples TransferTokens {Account} 0\nwait 0.3\nclick ERC20Examples ApproveTokens {Account} 5\nwait 0.3\n"
-            + $"click ERC20Examples IncreaseAllowance {Account} 5\nwait 0.3\nclick ERC20Examples DecreaseAllowance {Account} 2\nwait 0.3\n"
-            + $"click ERC20Examples TransferFrom 0x00000000000000000000000000000000000000bb {Account} 0\nwait 0.5\n");
+            + $"click ERC20Examples TransferTokens {Account} 0\nwait 1\nclick ERC20Examples ApproveTokens {Account} 5\nwait 1\n"
+            + $"click ERC20Examples IncreaseAllowance {Account} 5\nwait 1\nclick ERC20Examples DecreaseAllowance {Account} 2\nwait 1\n"
+            + $"click ERC20Examples TransferFrom 0x00000000000000000000000000000000000000bb {Account} 0\nwait 2\n");
         Assert.Contains("Raw Token Balance: 1000000000000000000000000", output);
         Assert.Contains("Formatted Token Balance: 1000000", output);
         Assert.Contains("Token Name: Example Token", output);

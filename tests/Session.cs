@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Numerics;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -56,10 +57,20 @@ static class Session
     /// <summary>The value that `get` printed last for a member.</summary>
     public static string Got(string output, string member) { return All(output, member).Last(); }
 
-    /// <summary>A game total read from the chain, as the statistics board reads it.</summary>
+    /// <summary>A game total read from the chain, as the statistics board reads it, once it has held for two seconds
+    /// (a send the game started may still be on its way when the run ends).</summary>
     public static BigInteger Total(string stat)
     {
-        return Task.Run(() => new SmartContract(ContractManager.skaleAddress, ContractManager.skaleABI, null).Call<BigInteger>(stat)).Result;
+        BigInteger Read() => Task.Run(() => new SmartContract(ContractManager.skaleAddress, ContractManager.skaleABI, null).Call<BigInteger>(stat)).Result;
+        var total = Read();
+        for (int i = 0; i < 10; i++)
+        {
+            Thread.Sleep(2000);
+            var again = Read();
+            if (again == total) break;
+            total = again;
+        }
+        return total;
     }
 
     /// <summary>Walks up to an active key (six of the eight are on) and collects it.</summary>
